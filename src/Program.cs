@@ -1,0 +1,38 @@
+using System;
+
+namespace CaesarShift
+{
+    /// <summary>
+    /// Holds state shared by every menu: the loaded file text, the 26-line output buffer that \s
+    /// and \w save, and the last error text shown by \e.
+    /// </summary>
+    class Program
+    {
+        public static string loadFile;
+        public static string[] output = new string[26];
+        public static string errMsg;
+
+        static void Main(string[] args)
+        {
+            Console.SetWindowSize(80, Console.WindowHeight);
+            Console.BufferWidth = 80;
+            
+
+
+            if (args.Length == 0)
+            {
+                Menu.MainMenu();
+            }
+            else
+            {
+
+
+                // A file path given on the command line is loaded before the menu opens, so \f can
+                // use it straight away.
+                loadFile = Task.Open(args[0]);
+
+                Menu.MainMenu();
+            }
+        }
+    }
+}
