@@ -14,8 +14,16 @@ namespace CaesarShift
 
         static void Main(string[] args)
         {
-            Console.SetWindowSize(80, Console.WindowHeight);
-            Console.BufferWidth = 80;
+            try
+            {
+                Console.SetWindowSize(80, Console.WindowHeight);
+                Console.BufferWidth = 80;
+            }
+            catch (Exception e)
+            {
+                // A terminal that cannot be resized keeps its size; the reason is kept for \e.
+                errMsg = Convert.ToString(e);
+            }
             
 
 
