@@ -13,12 +13,11 @@ namespace CaesarShift.Tests
     public class JobTests
     {
         static readonly string programFolder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
-        static readonly string outputFolder = Path.Combine(programFolder, "output");
+        // The build makes output/ beside the program; this copy of the program sits in the tests' folder.
+        static readonly string outputFolder = Directory.CreateDirectory(Path.Combine(programFolder, "output")).FullName;
 
         static string Type(Action prompt, params string[] lines)
         {
-            // The build makes output/ beside the program; this copy of the program sits in the tests' folder.
-            Directory.CreateDirectory(outputFolder);
             StringWriter screen = new StringWriter();
             Console.SetIn(new StringReader(string.Join("\n", lines) + "\n"));
             Console.SetOut(screen);
@@ -124,13 +123,12 @@ namespace CaesarShift.Tests
         public void SaveWritesTheBufferToATextFileNamedAfterTheTime()
         {
             string[] before = Directory.GetFiles(outputFolder);
-            string[] times = { DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") };
+            string startTime = DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss");
 
             Type(Menu.BruteDecrypt, "khoor", "\\s");
 
-            times = times.Concat(new[] { DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") }).ToArray();
             string saved = Directory.GetFiles(outputFolder).Except(before).Single();
-            Assert.Contains(Path.GetFileNameWithoutExtension(saved), times);
+            Assert.Contains(Path.GetFileNameWithoutExtension(saved), new[] { startTime, DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") });
             Assert.Equal(".txt", Path.GetExtension(saved));
             string[] lines = File.ReadAllLines(saved);
             Assert.Equal(26, lines.Length);
