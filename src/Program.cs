@@ -37,7 +37,20 @@ namespace CaesarShift
 
                 // A file path given on the command line is loaded before the menu opens, so \f can
                 // use it straight away.
-                loadFile = Task.Open(args[0]);
+                try
+                {
+                    loadFile = Task.Open(args[0]);
+                }
+                catch (Exception e)
+                {
+                    // As in File Load: the menu still opens, and the reason is kept for \e.
+                    errMsg = Convert.ToString(e);
+                    Console.ForegroundColor = ConsoleColor.DarkGray;
+                    Console.WriteLine("Could not open file");
+                    Console.WriteLine("To get a more detailed error message type \"\\e\" and press enter before doing any more Caeser shifts");
+                    Console.WriteLine("Press any key to continue...");
+                    Task.Input();
+                }
 
                 Menu.MainMenu();
             }

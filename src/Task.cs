@@ -49,8 +49,8 @@ namespace CaesarShift
         public static void Save()
         {
             // Writes all 26 buffer slots, including empty ones, to an output folder next to the
-            // executable, named after the date and time to the second (12-hour hours).
-            File.WriteAllLines(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\output\\" + DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") + ".txt", Program.output);
+            // executable, named after the date and time to the second (24-hour hours).
+            File.WriteAllLines(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\output\\" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss") + ".txt", Program.output);
         }
 
         public static string Open(string fileLoc)
@@ -77,13 +77,13 @@ namespace CaesarShift
 
         public static void Web()
         {
-            string file = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\output\\" + "Web-" + DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") + ".html";
+            string file = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\output\\" + "Web-" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss") + ".html";
             List<string> html = new List<string>();
             
             html.Add("<!doctype html>");
             html.Add("<html>");
             html.Add("\t<head>");
-            html.Add("\t\t<title>\\Web-" + DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") + "</title>");
+            html.Add("\t\t<title>\\Web-" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss") + "</title>");
             html.Add("\t\t<meta charset=\"utf-8\"/>");
             html.Add("\t\t<meta http-equiv=\"Content-type\" content=\"text/html; charset=utf-8\"/>"); 
             // The stylesheet is looked for one folder above the page, which is the program folder

@@ -25,12 +25,9 @@ namespace CaesarShift.Tests
             return screen.ToString();
         }
 
-        [Fact]
-        public void StartLoadsTheFileBeforeTheMenuAndSevenExits()
+        // script gives the program a terminal of its own, as a user's would be.
+        static string Start(string file, string typed)
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, "Hello\nWorld\n");
-            // script gives the program a terminal of its own, as a user's would be.
             string command = "mono '" + typeof(Program).Assembly.Location + "' '" + file + "'";
             ProcessStartInfo start = new ProcessStartInfo("script", "-qec \"" + command + "\" /dev/null")
             {
@@ -42,15 +39,34 @@ namespace CaesarShift.Tests
             start.EnvironmentVariables["TERM"] = "xterm";
             using (Process program = Process.Start(start))
             {
-                program.StandardInput.Write("\n1\n\\f\n3\n\n7\n");
+                program.StandardInput.Write(typed);
                 program.StandardInput.Close();
                 string screen = program.StandardOutput.ReadToEnd();
                 Assert.True(program.WaitForExit(30000));
-
                 Assert.Equal(0, program.ExitCode);
-                Assert.True(screen.IndexOf("File Opened") < screen.IndexOf("Main Menu"));
-                Assert.Contains("ebiil tloia", screen);
+                return screen;
             }
+        }
+
+        [Fact]
+        public void StartLoadsTheFileBeforeTheMenuAndSevenExits()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "Hello\nWorld\n");
+
+            string screen = Start(file, "\n1\n\\f\n3\n\n7\n");
+
+            Assert.True(screen.IndexOf("File Opened") < screen.IndexOf("Main Menu"));
+            Assert.Contains("ebiil tloia", screen);
+        }
+
+        [Fact]
+        public void StartWithAMissingFileStillOpensTheMenuAndKeepsTheReason()
+        {
+            string screen = Start(Path.Combine(Path.GetTempPath(), "missing", "file.txt"), "\n\\e\n\n7\n");
+
+            Assert.True(screen.IndexOf("Could not open file") < screen.IndexOf("Main Menu"));
+            Assert.Contains("DirectoryNotFoundException", screen);
         }
 
         [Fact]
@@ -123,12 +139,12 @@ namespace CaesarShift.Tests
         public void SaveWritesTheBufferToATextFileNamedAfterTheTime()
         {
             string[] before = Directory.GetFiles(outputFolder);
-            string startTime = DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss");
+            string startTime = DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss");
 
             Type(Menu.BruteDecrypt, "khoor", "\\s");
 
             string saved = Directory.GetFiles(outputFolder).Except(before).Single();
-            Assert.Contains(Path.GetFileNameWithoutExtension(saved), new[] { startTime, DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss") });
+            Assert.Contains(Path.GetFileNameWithoutExtension(saved), new[] { startTime, DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss") });
             Assert.Equal(".txt", Path.GetExtension(saved));
             string[] lines = File.ReadAllLines(saved);
             Assert.Equal(26, lines.Length);
