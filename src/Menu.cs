@@ -121,7 +121,7 @@ namespace CaesarShift
             Console.ForegroundColor = ConsoleColor.Gray;
             // This pause also accepts commands, so \s or \w typed here saves the output just
             // shown.
-            UserInput = Task.Input();
+            Task.Input();
         }
 
         public static void DecryptMenu()
@@ -172,7 +172,7 @@ namespace CaesarShift
             Console.ForegroundColor = ConsoleColor.DarkGray;
             Console.WriteLine("Press Enter to continue or type a command...");
             Console.ForegroundColor = ConsoleColor.Gray;
-            UserInput = Task.Input();
+            Task.Input();
         }
 
         public static void BruteDecrypt()
@@ -211,7 +211,7 @@ namespace CaesarShift
             Console.ForegroundColor = ConsoleColor.DarkGray;
             Console.WriteLine("\nPress Enter to continue or type a command...");
             Console.ForegroundColor = ConsoleColor.Gray;
-            UserInput = Task.Input();
+            Task.Input();
 
         }
 
@@ -331,7 +331,7 @@ namespace CaesarShift
             Console.WriteLine("Error copied to output buffer, ready to save to file using \\s");
             Console.WriteLine();
             Console.WriteLine("Press any key to continue");
-            string UserInput = Task.Input();
+            Task.Input();
 
         }
 
@@ -356,7 +356,7 @@ namespace CaesarShift
             }
             Console.ForegroundColor = ConsoleColor.DarkGray;
             Console.WriteLine("Press any key to continue");
-            string UserInput = Task.Input();
+            Task.Input();
         }
 
     }
